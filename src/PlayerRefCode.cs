@@ -1,0 +1,135 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Point-and-click movement. It mirrors the 3D player onto a 2D sprite, asks AI_path for a route to
+/// the clicked spot, walks it, and flips the sprite to face the direction of travel.
+/// </summary>
+[Serializable]
+public class PlayerRefCode : MonoBehaviour
+{
+    public GameObject playerControl;
+    public Camera Camera3D;
+    public Camera Camera2D;
+    public GUIText HoverText;
+    public UnityScript.Lang.Array pathPoints;
+    public int pathStep;
+    public int pathMode;
+    public int pathSpeed;
+    public float pathDistance;
+    public GameObject Cursor;
+    public float playerScale;
+    public PlayerRefCode()
+    {
+        this.pathMode = 0;
+        this.pathSpeed = 100;
+    }
+    public virtual void Start()
+    {
+        // The starting x scale is kept so the facing flip can switch its sign without losing its
+        // size.
+        this.playerScale = this.transform.localScale.x;
+    }
+    public virtual void Update()
+    {
+        // Places the cursor relative to the screen centre. On a 1024x768 screen, a mouse at (612,
+        // 384) gives (100, 0, 100). The halves use integer division.
+        this.Cursor.transform.position = new Vector3((Input.mousePosition.x - Screen.width / 2), (Input.mousePosition.y - (Screen.height / 2)), (float)100);
+        Vector3 viewportPoint = this.Camera3D.WorldToViewportPoint(this.playerControl.transform.position);
+        // Maps the 3D player's screen position onto the 2D camera, so the sprite stays drawn over
+        // the player.
+        this.transform.position = this.Camera2D.ViewportToWorldPoint(viewportPoint);
+        Ray hoverRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+        RaycastHit hoverHit = new RaycastHit();
+        // Hover picks through Camera.main, but clicks use Camera3D.
+        if (Physics.Raycast(hoverRay, out hoverHit, (float)1000))
+        {
+            object hoverName = RuntimeServices.GetProperty(hoverHit.collider, "name");
+            if (RuntimeServices.EqualityOperator(hoverName, "Key"))
+            {
+                this.HoverText.text = "Key";
+            }
+            else
+            {
+                if (RuntimeServices.EqualityOperator(hoverName, "Fridge"))
+                {
+                    this.HoverText.text = "Fridge";
+                }
+            }
+        }
+        else
+        {
+            this.HoverText.text = String.Empty;
+        }
+        if (Input.GetKeyDown(KeyCode.Mouse0))
+        {
+            Ray clickRay = this.Camera3D.ScreenPointToRay(Input.mousePosition);
+            RaycastHit clickHit = new RaycastHit();
+            if (Physics.Raycast(clickRay, out clickHit, (float)3000))
+            {
+                Debug.Log(RuntimeServices.GetProperty(clickHit.collider, "name"));
+                object clickedName = RuntimeServices.GetProperty(clickHit.collider, "name");
+                // Only a click on the collider named Plane starts a walk.
+                if (RuntimeServices.EqualityOperator(clickedName, "Plane"))
+                {
+                    UnityRuntimeServices.Invoke(this.playerControl.GetComponent(typeof(AI_path)), "startFind", new object[]{this.playerControl.transform.position, clickHit.point, 100f}, typeof(MonoBehaviour));
+                    this.pathPoints = (UnityScript.Lang.Array) (RuntimeServices.Coerce(RuntimeServices.GetProperty(this.playerControl.GetComponent(typeof(AI_path)), "points"), typeof(UnityScript.Lang.Array)));
+                    // The walk starts at index 1, so the first point from AI_path is not walked
+                    // to.
+                    this.pathStep = 1;
+                    this.pathMode = 1;
+                    // A positive x scale faces right and a negative one faces left. The choice
+                    // depends on whether the next point lies to the player's right.
+                    if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")))))
+                    {
+                        Vector3 facingScale = this.transform.localScale;
+                        facingScale.x = this.playerScale;
+                        this.transform.localScale = facingScale;
+                    }
+                    else
+                    {
+                        Vector3 facingScale = this.transform.localScale;
+                        facingScale.x = this.playerScale * -1;
+                        this.transform.localScale = facingScale;
+                    }
+                }
+            }
+        }
+        if ((this.pathMode == 1))
+        {
+            this.playerControl.transform.LookAt(new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")), this.playerControl.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "z"))));
+            // pathSpeed is in units per second. At 100, that is about 1.7 units per frame at 60
+            // fps.
+            this.playerControl.transform.Translate(Vector3.forward * Time.deltaTime * (float) this.pathSpeed);
+            this.pathDistance = Vector3.Distance(this.playerControl.transform.position, new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")), this.playerControl.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "z"))));
+            // The 30-unit arrival radius is wider than one frame's travel at speed 100, so a point
+            // cannot be stepped over between frames.
+            if (this.pathDistance < 30)
+            {
+                if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")))))
+                {
+                    Vector3 facingScale = this.transform.localScale;
+                    facingScale.x = this.playerScale;
+                    this.transform.localScale = facingScale;
+                }
+                else
+                {
+                    Vector3 facingScale = this.transform.localScale;
+                    facingScale.x = this.playerScale * -1;
+                    this.transform.localScale = facingScale;
+                }
+                this.pathStep++;
+                // Walking stops after the last point, until the next click on Plane.
+                if ((!(this.pathStep < this.pathPoints.length)))
+                {
+                    this.pathMode = 0;
+                }
+            }
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}
