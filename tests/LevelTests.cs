@@ -100,13 +100,10 @@ public class LevelTests : SceneTest
             level.Update();
             Assert.Matches("^VIDEO ([0-9]|[1-8][0-9]|9[0-8])$", level.videoText.text);
         }
-        GameObject camera = Make<Camera>("Main Camera").gameObject;
-        camera.tag = "MainCamera";
-        CameraPan pan = camera.AddComponent<CameraPan>();
-        camera.transform.position = new Vector3(0, 10, 0);
+        CameraPan pan = MainCamera(new Vector3(0, 10, 10));
         level.OnTriggerEnter(Trigger("triggerPanBack"));
         Assert.Equal(25f, pan.destY);
-        camera.transform.position = new Vector3(0, 20, 0);
+        pan.transform.position = new Vector3(0, 20, 10);
         level.OnTriggerEnter(Trigger("triggerPanBack"));
         Assert.Equal(25f, pan.destY);
         level.OnTriggerEnter(Trigger("triggerEnd"));
@@ -125,10 +122,7 @@ public class LevelTests : SceneTest
             level.lights[i].light.enabled = i == 0;
         }
         AudioSource bong = Make<AudioSource>("soundBong");
-        GameObject camera = Make<Camera>("Main Camera").gameObject;
-        camera.tag = "MainCamera";
-        camera.transform.position = new Vector3(0, 10, 10);
-        camera.transform.LookAt(Vector3.zero);
+        MainCamera(new Vector3(0, 10, 10));
 
         level.Start();
         Assert.False(level.thoughtText.enabled);

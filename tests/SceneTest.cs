@@ -38,6 +38,37 @@ public abstract class SceneTest
         return Make<HelpBox>("HelpMessage").gameObject.AddComponent<GUIText>();
     }
 
+    /// <summary>
+    /// The main camera, with CameraPan, above and behind position + (0, -10, -10), looking at it.
+    /// </summary>
+    protected static CameraPan MainCamera(Vector3 position)
+    {
+        CameraPan pan = Make<Camera>("Main Camera").gameObject.AddComponent<CameraPan>();
+        pan.gameObject.tag = "MainCamera";
+        pan.transform.position = position;
+        pan.transform.LookAt(position + new Vector3(0, -10, -10));
+        pan.Start();
+        return pan;
+    }
+
+    /// <summary>A body of 1 x 2 x 1 with a CharacterController, standing with its feet at feet.</summary>
+    protected static T Body<T>(string name, Vector3 feet) where T : Component
+    {
+        T body = Make<T>(name);
+        CharacterController controller = (CharacterController)(body.GetComponent(typeof(CharacterController)) ?? body.gameObject.AddComponent<CharacterController>());
+        controller.size = new Vector3(1, 2, 1);
+        body.transform.position = feet + new Vector3(0, 1, 0);
+        return body;
+    }
+
+    /// <summary>One frame with the button down.</summary>
+    protected static void Press(string button, Action frame)
+    {
+        Input.buttonsDown.Add(button);
+        frame();
+        Input.buttonsDown.Remove(button);
+    }
+
     /// <summary>One frame with the key down.</summary>
     protected static void Press(KeyCode key, Action frame)
     {
