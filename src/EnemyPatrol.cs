@@ -78,6 +78,11 @@ public class EnemyPatrol : MonoBehaviour
     }
     public virtual void PathFindHome(GameObject playerControl)
     {
+        // Cell size 2 is twice the 1-unit arrival radius that Update walks the route with.
+        UnityRuntimeServices.Invoke(playerControl.GetComponent(typeof(AI_path)), "startFind", new object[]{this.transform.position, this.patrolPoints[0], 2f}, typeof(MonoBehaviour));
+        this.homePoints = (UnityScript.Lang.Array) (RuntimeServices.Coerce(RuntimeServices.GetProperty(playerControl.GetComponent(typeof(AI_path)), "points"), typeof(UnityScript.Lang.Array)));
+        this.homeStep = 0;
+        this.homeWalk = true;
     }
     public virtual void KillVision()
     {

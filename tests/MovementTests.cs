@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 20: the camera, the player, the body swap, guards and stealth.</summary>
+/// <summary>Jobs 15 to 20: the camera, the player, the body swap, guards, their walk home and stealth.</summary>
 public class MovementTests : SceneTest
 {
     private PlayerWalk player;
@@ -164,6 +164,34 @@ public class MovementTests : SceneTest
         Assert.Same(player.gameObject, pan.followObject);
         Assert.False(player.thoughtText.enabled);
         Assert.Equal(1, Application.loadCount);
+    }
+
+    [Fact]
+    public void ReleasedGuardWalksHomeRoundAWallAndPatrolsAgain()
+    {
+        BodySwapScene(new Vector3(2, 0, 0));
+        BlowBubble();
+        Input.axes["Vertical"] = -1;
+        for (int frame = 0; frame < 10; frame++)
+        {
+            player.Update();
+        }
+        Input.axes.Clear();
+        Box("Wall", new Vector3(2, 1, 3), new Vector3(6, 3, 0.8f));
+        Press("Jump", player.Update);
+        Assert.True(guard.homeWalk);
+        Assert.False(guard.patrolEnabled);
+        for (int frame = 0; frame < 300 && guard.homeWalk; frame++)
+        {
+            guard.Update();
+            Vector3 at = guard.transform.position;
+            Assert.False(System.Math.Abs(at.x - 2) < 3 && System.Math.Abs(at.z - 3) < 0.4f, "inside the wall at " + at.x + ", " + at.z);
+        }
+        Assert.False(guard.homeWalk);
+        Assert.True(guard.patrolEnabled);
+        Assert.True(Vector3.Distance(guard.transform.position, guard.patrolPoints[0]) < 1);
+        guard.Update();
+        Assert.Equal(1, guard.pathStep);
     }
 
     [Fact]
