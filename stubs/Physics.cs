@@ -133,7 +133,7 @@ namespace UnityEngine
     {
         internal static IEnumerable<Collider> Colliders()
         {
-            return GameObject.scene.Where(gameObject => gameObject.active).SelectMany(gameObject => gameObject.components.OfType<Collider>()).ToList();
+            return GameObject.scene.Where(gameObject => gameObject.active).SelectMany(gameObject => gameObject.components.OfType<Collider>());
         }
 
         /// <summary>The nearest box that the ray passes into within distance.</summary>

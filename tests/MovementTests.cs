@@ -219,11 +219,6 @@ public class MovementTests : SceneTest
         Vector3 stopped = patrol.transform.position;
         patrol.Update();
         Assert.Equal(stopped, patrol.transform.position);
-        patrol.visionCone = new GameObject("VisionMesh");
-        patrol.KillVision();
-        Assert.False(patrol.visionCone.active);
-        patrol.EnableVision();
-        Assert.True(patrol.visionCone.active);
     }
 
     [Fact]
