@@ -46,7 +46,7 @@ public class CutsceneTests : SceneTest
 
         intro.Start();
         Assert.False(intro.dialogueBox.enabled || intro.dialogueText.enabled);
-        AssertOnlyPortrait(intro.portraits, -1);
+        AssertOnlyEnabled(intro.portraits, -1);
         Assert.False(intro.players[1].active);
         Assert.True(v1.enabled);
         Assert.False(v2.enabled || v3.enabled);
@@ -58,10 +58,7 @@ public class CutsceneTests : SceneTest
         for (int shown = 0; shown < 5; shown++)
         {
             intro.SendMessage("showCam" + (shown + 1));
-            for (int i = 0; i < 5; i++)
-            {
-                Assert.Equal(i == shown, intro.cameras[i].enabled);
-            }
+            AssertOnlyEnabled(intro.cameras, shown);
         }
         Assert.False(v1.enabled);
         Assert.True(v2.enabled);
@@ -100,11 +97,11 @@ public class CutsceneTests : SceneTest
             Assert.Matches("^(RYUHEI|MARKUS|MAN)\n.", text.text);
             Assert.True(box.enabled && text.enabled);
             // RYUHEI's portrait is 0 and the other speaker's is 1.
-            AssertOnlyPortrait(portraits, text.text.StartsWith("RYUHEI") ? 0 : 1);
+            AssertOnlyEnabled(portraits, text.text.StartsWith("RYUHEI") ? 0 : 1);
         }
         scene.SendMessage("HideDialogue");
         Assert.False(box.enabled || text.enabled);
-        AssertOnlyPortrait(portraits, -1);
+        AssertOnlyEnabled(portraits, -1);
     }
 
     [Theory]
@@ -164,9 +161,9 @@ public class CutsceneTests : SceneTest
         Cutscene4 scene = Make<Cutscene4>("Director");
         scene.cameras = new[] { Make<Camera>("camera0"), Make<Camera>("camera1") };
         scene.showCamera(0);
-        Assert.True(scene.cameras[0].enabled && !scene.cameras[1].enabled);
+        AssertOnlyEnabled(scene.cameras, 0);
         scene.showCam2();
-        Assert.True(!scene.cameras[0].enabled && scene.cameras[1].enabled);
+        AssertOnlyEnabled(scene.cameras, 1);
 
         AudioSource fountainSound = Make<AudioSource>("soundFountain");
         scene.fountain = Make<ParticleEmitter>("Fountain").gameObject;

@@ -87,11 +87,12 @@ public abstract class SceneTest
         return portraits;
     }
 
-    protected static void AssertOnlyPortrait(GUITexture[] portraits, int shown)
+    /// <summary>Only the portrait or camera at shown is enabled; -1 means none.</summary>
+    protected static void AssertOnlyEnabled(Behaviour[] items, int shown)
     {
-        for (int i = 0; i < portraits.Length; i++)
+        for (int i = 0; i < items.Length; i++)
         {
-            Assert.Equal(i == shown, portraits[i].enabled);
+            Assert.Equal(i == shown, items[i].enabled);
         }
     }
 }
