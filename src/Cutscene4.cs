@@ -44,7 +44,7 @@ public class Cutscene4 : MonoBehaviour
             Color blackColor = blackImage.color;
             blackColor.a = blackImage.color.a + 1 * Time.deltaTime;
             blackImage.color = blackColor;
-            if (blackImage.color.a < 0)
+            if (blackImage.color.a > 1)
             {
                 blackFade = false;
             }

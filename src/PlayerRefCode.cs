@@ -57,6 +57,10 @@ public class PlayerRefCode : MonoBehaviour
                 {
                     this.HoverText.text = "Fridge";
                 }
+                else
+                {
+                    this.HoverText.text = String.Empty;
+                }
             }
         }
         else
@@ -108,7 +112,8 @@ public class PlayerRefCode : MonoBehaviour
             // cannot be stepped over between frames.
             if (this.pathDistance < 30)
             {
-                if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")))))
+                // Faces the next point, or the last one once it is reached.
+                if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[Math.Min(this.pathStep + 1, this.pathPoints.length - 1)], "x")))))
                 {
                     Vector3 facingScale = this.transform.localScale;
                     facingScale.x = this.playerScale;

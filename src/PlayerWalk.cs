@@ -158,8 +158,7 @@ public class PlayerWalk : MonoBehaviour
     {
         Collider[] collider = null;
         collider = Physics.OverlapSphere(transform.position, 3);
-        // The loop does not stop at the first match, so the last Controllable collider in the
-        // array becomes currentBody.
+        // The loop stops at the first match, so only that body is stopped and taken over.
         for (int i = 0; i < collider.Length; i++)
         {
             if (collider[i].gameObject.tag == "Controllable")
@@ -171,6 +170,7 @@ public class PlayerWalk : MonoBehaviour
                 thoughtText.text = thoughtTextString(currentBody.name);
                 thoughtText.enabled = true;
                 bodySwap = true;
+                break;
             }
         }
     }

@@ -164,6 +164,15 @@ public class MovementTests : SceneTest
         Assert.Same(player.gameObject, pan.followObject);
         Assert.False(player.thoughtText.enabled);
         Assert.Equal(1, Application.loadCount);
+
+        // Of two Controllable bodies within 3 units, only the one taken stops and loses its vision.
+        guard.transform.position = new Vector3(2, 1, 0);
+        EnemyPatrol other = Body<EnemyPatrol>("CharacterGuard2", new Vector3(-2, 0, 0));
+        other.gameObject.tag = "Controllable";
+        other.visionCone = new GameObject("VisionMesh");
+        BlowBubble();
+        Assert.NotEqual(guard.visionCone.active, other.visionCone.active);
+        Assert.Equal(pan.followObject == other.gameObject, !other.patrolEnabled);
     }
 
     [Fact]
