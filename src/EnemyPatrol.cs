@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Walks a looping patrol route and, while homeWalk is set, a separate home route that hands back
@@ -55,9 +54,9 @@ public class EnemyPatrol : MonoBehaviour
         // flags are set.
         if (this.homeWalk)
         {
-            this.transform.LookAt(new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.homePoints[this.homeStep], "x")), this.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.homePoints[this.homeStep], "z"))));
+            this.transform.LookAt(new Vector3(((Vector3) this.homePoints[this.homeStep]).x, this.transform.position.y, ((Vector3) this.homePoints[this.homeStep]).z));
             this.transform.Translate(Vector3.forward * Time.deltaTime * this.pathSpeed);
-            this.pathDistance = Vector3.Distance(this.transform.position, new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.homePoints[this.homeStep], "x")), this.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.homePoints[this.homeStep], "z"))));
+            this.pathDistance = Vector3.Distance(this.transform.position, new Vector3(((Vector3) this.homePoints[this.homeStep]).x, this.transform.position.y, ((Vector3) this.homePoints[this.homeStep]).z));
             if (this.pathDistance < 1)
             {
                 this.homeStep++;
@@ -79,8 +78,8 @@ public class EnemyPatrol : MonoBehaviour
     public virtual void PathFindHome(GameObject playerControl)
     {
         // Cell size 2 is twice the 1-unit arrival radius that Update walks the route with.
-        UnityRuntimeServices.Invoke(playerControl.GetComponent(typeof(AI_path)), "startFind", new object[]{this.transform.position, this.patrolPoints[0], 2f}, typeof(MonoBehaviour));
-        this.homePoints = (UnityScript.Lang.Array) (RuntimeServices.Coerce(RuntimeServices.GetProperty(playerControl.GetComponent(typeof(AI_path)), "points"), typeof(UnityScript.Lang.Array)));
+        ((AI_path) playerControl.GetComponent(typeof(AI_path))).startFind(this.transform.position, this.patrolPoints[0], 2f);
+        this.homePoints = ((AI_path) playerControl.GetComponent(typeof(AI_path))).points;
         this.homeStep = 0;
         this.homeWalk = true;
     }

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Point-and-click movement. It mirrors the 3D player onto a 2D sprite, asks AI_path for a route to
@@ -46,14 +45,14 @@ public class PlayerRefCode : MonoBehaviour
         // Hover picks through Camera.main, but clicks use Camera3D.
         if (Physics.Raycast(hoverRay, out hoverHit, (float)1000))
         {
-            object hoverName = RuntimeServices.GetProperty(hoverHit.collider, "name");
-            if (RuntimeServices.EqualityOperator(hoverName, "Key"))
+            String hoverName = hoverHit.collider.name;
+            if (hoverName == "Key")
             {
                 this.HoverText.text = "Key";
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(hoverName, "Fridge"))
+                if (hoverName == "Fridge")
                 {
                     this.HoverText.text = "Fridge";
                 }
@@ -73,20 +72,20 @@ public class PlayerRefCode : MonoBehaviour
             RaycastHit clickHit = new RaycastHit();
             if (Physics.Raycast(clickRay, out clickHit, (float)3000))
             {
-                Debug.Log(RuntimeServices.GetProperty(clickHit.collider, "name"));
-                object clickedName = RuntimeServices.GetProperty(clickHit.collider, "name");
+                Debug.Log(clickHit.collider.name);
+                String clickedName = clickHit.collider.name;
                 // Only a click on the collider named Plane starts a walk.
-                if (RuntimeServices.EqualityOperator(clickedName, "Plane"))
+                if (clickedName == "Plane")
                 {
-                    UnityRuntimeServices.Invoke(this.playerControl.GetComponent(typeof(AI_path)), "startFind", new object[]{this.playerControl.transform.position, clickHit.point, 100f}, typeof(MonoBehaviour));
-                    this.pathPoints = (UnityScript.Lang.Array) (RuntimeServices.Coerce(RuntimeServices.GetProperty(this.playerControl.GetComponent(typeof(AI_path)), "points"), typeof(UnityScript.Lang.Array)));
+                    ((AI_path) this.playerControl.GetComponent(typeof(AI_path))).startFind(this.playerControl.transform.position, clickHit.point, 100f);
+                    this.pathPoints = ((AI_path) this.playerControl.GetComponent(typeof(AI_path))).points;
                     // The walk starts at index 1, so the first point from AI_path is not walked
                     // to.
                     this.pathStep = 1;
                     this.pathMode = 1;
                     // A positive x scale faces right and a negative one faces left. The choice
                     // depends on whether the next point lies to the player's right.
-                    if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")))))
+                    if (this.playerControl.transform.position.x < ((Vector3) this.pathPoints[this.pathStep]).x)
                     {
                         Vector3 facingScale = this.transform.localScale;
                         facingScale.x = this.playerScale;
@@ -103,17 +102,17 @@ public class PlayerRefCode : MonoBehaviour
         }
         if ((this.pathMode == 1))
         {
-            this.playerControl.transform.LookAt(new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")), this.playerControl.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "z"))));
+            this.playerControl.transform.LookAt(new Vector3(((Vector3) this.pathPoints[this.pathStep]).x, this.playerControl.transform.position.y, ((Vector3) this.pathPoints[this.pathStep]).z));
             // pathSpeed is in units per second. At 100, that is about 1.7 units per frame at 60
             // fps.
             this.playerControl.transform.Translate(Vector3.forward * Time.deltaTime * (float) this.pathSpeed);
-            this.pathDistance = Vector3.Distance(this.playerControl.transform.position, new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "x")), this.playerControl.transform.position.y, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.pathPoints[this.pathStep], "z"))));
+            this.pathDistance = Vector3.Distance(this.playerControl.transform.position, new Vector3(((Vector3) this.pathPoints[this.pathStep]).x, this.playerControl.transform.position.y, ((Vector3) this.pathPoints[this.pathStep]).z));
             // The 30-unit arrival radius is wider than one frame's travel at speed 100, so a point
             // cannot be stepped over between frames.
             if (this.pathDistance < 30)
             {
                 // Faces the next point, or the last one once it is reached.
-                if ((RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.playerControl.transform.position.x, RuntimeServices.GetProperty(this.pathPoints[Math.Min(this.pathStep + 1, this.pathPoints.length - 1)], "x")))))
+                if (this.playerControl.transform.position.x < ((Vector3) this.pathPoints[Math.Min(this.pathStep + 1, this.pathPoints.length - 1)]).x)
                 {
                     Vector3 facingScale = this.transform.localScale;
                     facingScale.x = this.playerScale;
