@@ -35,7 +35,7 @@ public class PlayerRefCode : MonoBehaviour
     {
         // Places the cursor relative to the screen centre. On a 1024x768 screen, a mouse at (612,
         // 384) gives (100, 0, 100). The halves use integer division.
-        this.Cursor.transform.position = new Vector3((Input.mousePosition.x - Screen.width / 2), (Input.mousePosition.y - (Screen.height / 2)), (float)100);
+        this.Cursor.transform.position = new Vector3(Input.mousePosition.x - Screen.width / 2, Input.mousePosition.y - Screen.height / 2, 100);
         Vector3 viewportPoint = this.Camera3D.WorldToViewportPoint(this.playerControl.transform.position);
         // Maps the 3D player's screen position onto the 2D camera, so the sprite stays drawn over
         // the player.
@@ -43,7 +43,7 @@ public class PlayerRefCode : MonoBehaviour
         Ray hoverRay = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hoverHit = new RaycastHit();
         // Hover picks through Camera.main, but clicks use Camera3D.
-        if (Physics.Raycast(hoverRay, out hoverHit, (float)1000))
+        if (Physics.Raycast(hoverRay, out hoverHit, 1000))
         {
             String hoverName = hoverHit.collider.name;
             if (hoverName == "Key")
@@ -70,7 +70,7 @@ public class PlayerRefCode : MonoBehaviour
         {
             Ray clickRay = this.Camera3D.ScreenPointToRay(Input.mousePosition);
             RaycastHit clickHit = new RaycastHit();
-            if (Physics.Raycast(clickRay, out clickHit, (float)3000))
+            if (Physics.Raycast(clickRay, out clickHit, 3000))
             {
                 Debug.Log(clickHit.collider.name);
                 String clickedName = clickHit.collider.name;
@@ -105,7 +105,7 @@ public class PlayerRefCode : MonoBehaviour
             this.playerControl.transform.LookAt(new Vector3(((Vector3) this.pathPoints[this.pathStep]).x, this.playerControl.transform.position.y, ((Vector3) this.pathPoints[this.pathStep]).z));
             // pathSpeed is in units per second. At 100, that is about 1.7 units per frame at 60
             // fps.
-            this.playerControl.transform.Translate(Vector3.forward * Time.deltaTime * (float) this.pathSpeed);
+            this.playerControl.transform.Translate(Vector3.forward * Time.deltaTime * this.pathSpeed);
             this.pathDistance = Vector3.Distance(this.playerControl.transform.position, new Vector3(((Vector3) this.pathPoints[this.pathStep]).x, this.playerControl.transform.position.y, ((Vector3) this.pathPoints[this.pathStep]).z));
             // The 30-unit arrival radius is wider than one frame's travel at speed 100, so a point
             // cannot be stepped over between frames.
