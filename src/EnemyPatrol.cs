@@ -43,7 +43,7 @@ public class EnemyPatrol : MonoBehaviour
             if (this.pathDistance < 1)
             {
                 this.pathStep++;
-                if ((!(this.pathStep < this.patrolPoints.Length)))
+                if (!(this.pathStep < this.patrolPoints.Length))
                 {
                     // Wraps to the first point, so the route loops forever.
                     this.pathStep = 0;
@@ -60,7 +60,7 @@ public class EnemyPatrol : MonoBehaviour
             if (this.pathDistance < 1)
             {
                 this.homeStep++;
-                if ((!(this.homeStep < this.homePoints.length)))
+                if (!(this.homeStep < this.homePoints.length))
                 {
                     // After the last home point, the patrol restarts from its first point rather
                     // than where it stopped.
@@ -85,14 +85,14 @@ public class EnemyPatrol : MonoBehaviour
     }
     public virtual void KillVision()
     {
-        if ((this.visionCone != null))
+        if (this.visionCone != null)
         {
             this.visionCone.active = false;
         }
     }
     public virtual void EnableVision()
     {
-        if ((this.visionCone != null))
+        if (this.visionCone != null)
         {
             this.visionCone.active = true;
         }

@@ -21,7 +21,7 @@ public class HelpBox : MonoBehaviour
     {
         if (this.displaying)
         {
-            this.timeOut = (this.timeOut - Time.deltaTime);
+            this.timeOut = this.timeOut - Time.deltaTime;
             if (this.timeOut < 0)
             {
                 this.guiText.text = String.Empty;

@@ -47,7 +47,7 @@ public class IntroScript : MonoBehaviour
     {
         for (int i = 0; i < this.cameras.Length; ++i)
         {
-            if ((i == camNum))
+            if (i == camNum)
             {
                 this.cameras[i].enabled = true;
             }
@@ -64,7 +64,7 @@ public class IntroScript : MonoBehaviour
     {
         for (int i = 0; i < this.portraits.Length; ++i)
         {
-            if ((i == portNum))
+            if (i == portNum)
             {
                 this.portraits[i].enabled = true;
             }

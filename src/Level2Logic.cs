@@ -29,7 +29,7 @@ public class Level2Logic : MonoBehaviour
         {
             if (String.Equals(triggerName, "triggerKey"))
             {
-                if ((!this.keyFound))
+                if (!this.keyFound)
                 {
                     this.keyFound = true;
                     GameObject.Find("KeyCardMesh").renderer.enabled = false;
@@ -40,7 +40,7 @@ public class Level2Logic : MonoBehaviour
             {
                 if (String.Equals(triggerName, "triggerElevator"))
                 {
-                    if ((!this.elevatorOpen))
+                    if (!this.elevatorOpen)
                     {
                         // elevatorOpen is set only here, so entering without the key can be
                         // repeated and shows the hint each time.

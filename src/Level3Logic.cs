@@ -44,7 +44,7 @@ public class Level3Logic : MonoBehaviour
         {
             if (String.Equals(triggerName, "triggerPC1"))
             {
-                if ((!this.code1))
+                if (!this.code1)
                 {
                     this.code1 = true;
                     // codeCount rises only on the first visit to each terminal. Its value
@@ -54,7 +54,7 @@ public class Level3Logic : MonoBehaviour
                     GameObject.Find("soundBeep3").audio.Play();
                     // The number shown is the collection order, not the terminal number. Visiting
                     // PC4 first shows "Code Piece 1 Found".
-                    GameObject.Find("HelpMessage").SendMessage("ShowMessage", (("Code Piece " + this.codeCount) + " Found"));
+                    GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Code Piece " + this.codeCount + " Found");
                 }
                 else
                 {
@@ -66,12 +66,12 @@ public class Level3Logic : MonoBehaviour
             {
                 if (String.Equals(triggerName, "triggerPC2"))
                 {
-                    if ((!this.code2))
+                    if (!this.code2)
                     {
                         this.code2 = true;
                         this.codeCount++;
                         GameObject.Find("soundBeep3").audio.Play();
-                        GameObject.Find("HelpMessage").SendMessage("ShowMessage", (("Code Piece " + this.codeCount) + " Found"));
+                        GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Code Piece " + this.codeCount + " Found");
                     }
                     else
                     {
@@ -83,12 +83,12 @@ public class Level3Logic : MonoBehaviour
                 {
                     if (String.Equals(triggerName, "triggerPC3"))
                     {
-                        if ((!this.code3))
+                        if (!this.code3)
                         {
                             this.code3 = true;
                             this.codeCount++;
                             GameObject.Find("soundBeep3").audio.Play();
-                            GameObject.Find("HelpMessage").SendMessage("ShowMessage", (("Code Piece " + this.codeCount) + " Found"));
+                            GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Code Piece " + this.codeCount + " Found");
                         }
                         else
                         {
@@ -100,12 +100,12 @@ public class Level3Logic : MonoBehaviour
                     {
                         if (String.Equals(triggerName, "triggerPC4"))
                         {
-                            if ((!this.code4))
+                            if (!this.code4)
                             {
                                 this.code4 = true;
                                 this.codeCount++;
                                 GameObject.Find("soundBeep3").audio.Play();
-                                GameObject.Find("HelpMessage").SendMessage("ShowMessage", (("Code Piece " + this.codeCount) + " Found"));
+                                GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Code Piece " + this.codeCount + " Found");
                             }
                             else
                             {
@@ -117,12 +117,12 @@ public class Level3Logic : MonoBehaviour
                         {
                             if (String.Equals(triggerName, "triggerPC5"))
                             {
-                                if ((!this.code5))
+                                if (!this.code5)
                                 {
                                     this.code5 = true;
                                     this.codeCount++;
                                     GameObject.Find("soundBeep3").audio.Play();
-                                    GameObject.Find("HelpMessage").SendMessage("ShowMessage", (("Code Piece " + this.codeCount) + " Found"));
+                                    GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Code Piece " + this.codeCount + " Found");
                                 }
                                 else
                                 {
@@ -134,11 +134,11 @@ public class Level3Logic : MonoBehaviour
                             {
                                 if (String.Equals(triggerName, "triggerPanel"))
                                 {
-                                    if ((!this.doorOpen))
+                                    if (!this.doorOpen)
                                     {
                                         // Needs exactly 5, which only all five distinct terminals
                                         // can give.
-                                        if ((this.codeCount == 5))
+                                        if (this.codeCount == 5)
                                         {
                                             this.doorOpen = true;
                                             // Lowers the fence by 5 units instead of hiding it.
@@ -171,7 +171,7 @@ public class Level3Logic : MonoBehaviour
                                     {
                                         // The vault door plays its animation and sound only on the
                                         // first entry.
-                                        if ((!this.vaultOpen))
+                                        if (!this.vaultOpen)
                                         {
                                             this.vaultOpen = true;
                                             GameObject.Find("Vault").animation.Play("VaultDoor");

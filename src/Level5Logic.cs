@@ -25,7 +25,7 @@ public class Level5Logic : MonoBehaviour
             Vector3 textPosition = this.thoughtText.transform.position;
             // Lifts the text 0.1 of the screen height plus up to 0.01 of random jitter each frame.
             // A viewport y of 0.5 gives 0.60 to 0.61.
-            textPosition.y = (textPosition.y + (0.1f + UnityEngine.Random.Range(0f, 0.01f)));
+            textPosition.y = textPosition.y + (0.1f + UnityEngine.Random.Range(0f, 0.01f));
             this.thoughtText.transform.position = textPosition;
         }
     }

@@ -100,7 +100,7 @@ public class PlayerRefCode : MonoBehaviour
                 }
             }
         }
-        if ((this.pathMode == 1))
+        if (this.pathMode == 1)
         {
             this.playerControl.transform.LookAt(new Vector3(((Vector3) this.pathPoints[this.pathStep]).x, this.playerControl.transform.position.y, ((Vector3) this.pathPoints[this.pathStep]).z));
             // pathSpeed is in units per second. At 100, that is about 1.7 units per frame at 60
@@ -126,7 +126,7 @@ public class PlayerRefCode : MonoBehaviour
                 }
                 this.pathStep++;
                 // Walking stops after the last point, until the next click on Plane.
-                if ((!(this.pathStep < this.pathPoints.length)))
+                if (!(this.pathStep < this.pathPoints.length))
                 {
                     this.pathMode = 0;
                 }
