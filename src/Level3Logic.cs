@@ -143,12 +143,10 @@ public class Level3Logic : MonoBehaviour
                                             this.doorOpen = true;
                                             // Lowers the fence by 5 units instead of hiding it.
                                             // For example, a fence at y 2 moves to y -3.
-                                            float fenceY = GameObject.Find("Fence").transform.position.y;
-                                            fenceY = (fenceY - 5);
                                             // Vector3 is a struct, so the edited copy must be
                                             // assigned back to the transform to take effect.
                                             Vector3 fencePosition = GameObject.Find("Fence").transform.position;
-                                            fencePosition.y = fenceY;
+                                            fencePosition.y = fencePosition.y - 5;
                                             GameObject.Find("Fence").transform.position = fencePosition;
                                             GameObject.Find("soundBeep1").audio.Play();
                                             GameObject.Find("HelpMessage").SendMessage("ShowMessage", "Fence Opened");

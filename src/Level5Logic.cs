@@ -20,8 +20,7 @@ public class Level5Logic : MonoBehaviour
         // viewport point can be used directly.
         if (this.thoughtText.enabled)
         {
-            Vector3 viewportPoint = Camera.main.WorldToViewportPoint(this.transform.position);
-            this.thoughtText.transform.position = viewportPoint;
+            this.thoughtText.transform.position = Camera.main.WorldToViewportPoint(this.transform.position);
             Vector3 textPosition = this.thoughtText.transform.position;
             // Lifts the text 0.1 of the screen height plus up to 0.01 of random jitter each frame.
             // A viewport y of 0.5 gives 0.60 to 0.61.

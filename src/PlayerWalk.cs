@@ -84,17 +84,10 @@ public class PlayerWalk : MonoBehaviour
         {
             // Each axis grows by bubbleSpeed per second. From 0.5 to past 6 takes about (6 - 0.5)
             // / 10 = 0.55 s.
-            float scaleX = weaponSphere.transform.localScale.x + bubbleSpeed * Time.deltaTime;
             Vector3 scale = weaponSphere.transform.localScale;
-            scale.x = scaleX;
-            weaponSphere.transform.localScale = scale;
-            float scaleY = weaponSphere.transform.localScale.y + bubbleSpeed * Time.deltaTime;
-            scale = weaponSphere.transform.localScale;
-            scale.y = scaleY;
-            weaponSphere.transform.localScale = scale;
-            float scaleZ = weaponSphere.transform.localScale.z + bubbleSpeed * Time.deltaTime;
-            scale = weaponSphere.transform.localScale;
-            scale.z = scaleZ;
+            scale.x += bubbleSpeed * Time.deltaTime;
+            scale.y += bubbleSpeed * Time.deltaTime;
+            scale.z += bubbleSpeed * Time.deltaTime;
             weaponSphere.transform.localScale = scale;
             // Checking x is enough because all three axes grow by the same amount.
             if (weaponSphere.transform.localScale.x > 6)
@@ -114,15 +107,7 @@ public class PlayerWalk : MonoBehaviour
                 {
                     blowingBubble = true;
                     weaponSphere.renderer.enabled = true;
-                    Vector3 startScale = weaponSphere.transform.localScale;
-                    startScale.x = 0.5f;
-                    weaponSphere.transform.localScale = startScale;
-                    startScale = weaponSphere.transform.localScale;
-                    startScale.y = 0.5f;
-                    weaponSphere.transform.localScale = startScale;
-                    startScale = weaponSphere.transform.localScale;
-                    startScale.z = 0.5f;
-                    weaponSphere.transform.localScale = startScale;
+                    weaponSphere.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
                     weaponSphere.audio.Play();
                 }
             }
@@ -143,9 +128,8 @@ public class PlayerWalk : MonoBehaviour
             thoughtText.transform.position = Camera.main.WorldToViewportPoint(currentBody.transform.position);
             // The text sits 0.2 of the screen above the body, plus up to 0.01 of random jitter
             // each frame.
-            float textY = thoughtText.transform.position.y + (0.2f + UnityEngine.Random.Range(0f, 0.01f));
             Vector3 textPosition = thoughtText.transform.position;
-            textPosition.y = textY;
+            textPosition.y = textPosition.y + (0.2f + UnityEngine.Random.Range(0f, 0.01f));
             thoughtText.transform.position = textPosition;
         }
     }
@@ -156,14 +140,13 @@ public class PlayerWalk : MonoBehaviour
     /// </summary>
     public void swapBodySphere()
     {
-        Collider[] collider = null;
-        collider = Physics.OverlapSphere(transform.position, 3);
+        Collider[] colliders = Physics.OverlapSphere(transform.position, 3);
         // The loop stops at the first match, so only that body is stopped and taken over.
-        for (int i = 0; i < collider.Length; i++)
+        for (int i = 0; i < colliders.Length; i++)
         {
-            if (collider[i].gameObject.tag == "Controllable")
+            if (colliders[i].gameObject.tag == "Controllable")
             {
-                currentBody = collider[i].gameObject;
+                currentBody = colliders[i].gameObject;
                 currentBody.SendMessage("StopPatrol");
                 currentBody.SendMessage("KillVision");
                 Camera.main.SendMessage("FollowThis", currentBody);
@@ -180,80 +163,79 @@ public class PlayerWalk : MonoBehaviour
     /// </summary>
     public string thoughtTextString(string characterName)
     {
-        string text = characterName;
-        if (text == "CharacterGuard1")
+        if (characterName == "CharacterGuard1")
         {
             return "So quiet around here, just how I like it. Nobody\nwould want to get in here anyway.";
         }
-        else if (text == "CharacterGuard2")
+        else if (characterName == "CharacterGuard2")
         {
             return "Where's the boss, my shift ended ages ago?\nPeople are going to be wondering where I am.";
         }
-        else if (text == "OfficeWorker1")
+        else if (characterName == "OfficeWorker1")
         {
             return "I wonder when I gave up? When did I accpept these walls?";
         }
-        else if (text == "OfficeWorker2")
+        else if (characterName == "OfficeWorker2")
         {
             return "Haha! No one's noticed the tiny amounts of\npee I've added to the the water cooler.";
         }
-        else if (text == "OfficeWorker3")
+        else if (characterName == "OfficeWorker3")
         {
             return "I wonder if she thinks of me like I think of her?";
         }
-        else if (text == "OfficeWorker4")
+        else if (characterName == "OfficeWorker4")
         {
             return "Looking busy all day is actually quite a lot of hard work.";
         }
-        else if (text == "OfficeWorker5")
+        else if (characterName == "OfficeWorker5")
         {
             return "I'm fed up of it here. I want to leave. What's stopping me?";
         }
-        else if (text == "OfficeWorker6")
+        else if (characterName == "OfficeWorker6")
         {
             return "We really need to change water company. This doesn't taste right.";
         }
-        else if (text == "Nerd1")
+        else if (characterName == "Nerd1")
         {
             return "I left Google for this? Pressing a button every few hours.";
         }
-        else if (text == "Nerd2")
+        else if (characterName == "Nerd2")
         {
             return "Something is not right around here but I can't quite place it.";
         }
-        else if (text == "Nerd3")
+        else if (characterName == "Nerd3")
         {
             return "I wish I hadn't seen inside the vault. Mustn't think about it.";
         }
-        else if (text == "Nerd4")
+        else if (characterName == "Nerd4")
         {
             return "Don't want to ruin our friendship? Rejection\nhas hardly taken it to a new height.";
         }
-        else if (text == "Nerd5")
+        else if (characterName == "Nerd5")
         {
             return "One day I'll tear out a monitor and throw it\ninto these stupid servers.";
         }
-        else if (text == "Demon1")
+        else if (characterName == "Demon1")
         {
             return "I hated her with such an incredible passion. Yet I still smiled for her.";
         }
-        else if (text == "Demon2")
+        else if (characterName == "Demon2")
         {
             return "I checked her emails. I knew what she said about me to friends.";
         }
-        else if (text == "Demon3")
+        else if (characterName == "Demon3")
         {
             return "I built it up in my head... When I crossed the line I felt nothing.";
         }
-        else if (text == "Demon4")
+        else if (characterName == "Demon4")
         {
             return "The rush of it all, it was like... the best moment of my life.";
         }
-        else if (text == "Demon5")
+        else if (characterName == "Demon5")
         {
             return "I watched the colour drain out of her sobbing face.";
         }
-        else if (text == "Demon6")
+        else if (characterName == "Demon6")
         {
             return "Car metal and flesh. Me and her. We were finally one.";
         }

@@ -65,11 +65,9 @@ public class Stealth : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        string text = other.name;
-        if (text == "VisionMesh")
+        if (other.name == "VisionMesh")
         {
-            RaycastHit raycastHit;
-            raycastHit = default(RaycastHit);
+            RaycastHit raycastHit = default(RaycastHit);
             if (!Physics.Linecast(other.transform.position + new Vector3(0, 1, 0), transform.position + new Vector3(0, 1, 0), out raycastHit))
             {
             }
@@ -78,11 +76,9 @@ public class Stealth : MonoBehaviour
 
     public void OnTriggerStay(Collider other)
     {
-        string text = other.name;
-        if (text == "VisionMesh")
+        if (other.name == "VisionMesh")
         {
-            RaycastHit raycastHit;
-            raycastHit = default(RaycastHit);
+            RaycastHit raycastHit = default(RaycastHit);
             // The line runs 1 unit above both positions. Any collider in between blocks sight, and
             // the signal drains only when nothing is hit.
             if (!Physics.Linecast(other.transform.position + new Vector3(0, 1, 0), transform.position + new Vector3(0, 1, 0), out raycastHit))
