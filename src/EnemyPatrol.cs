@@ -97,7 +97,4 @@ public class EnemyPatrol : MonoBehaviour
             this.visionCone.active = true;
         }
     }
-    public virtual void Main()
-    {
-    }
 }

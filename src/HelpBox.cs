@@ -37,7 +37,4 @@ public class HelpBox : MonoBehaviour
         this.timeOut = 5f;
         this.displaying = true;
     }
-    public virtual void Main()
-    {
-    }
 }

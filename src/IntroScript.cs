@@ -169,7 +169,4 @@ public class IntroScript : MonoBehaviour
         this.dialogueBox.enabled = true;
         this.dialogueText.enabled = true;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -4,9 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Level1Logic : MonoBehaviour
 {
-    public Level1Logic()
-    {
-    }
     public virtual void Update()
     {
     }
@@ -21,8 +18,5 @@ public class Level1Logic : MonoBehaviour
         {
             Application.LoadLevel("Cutscene1");
         }
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -59,7 +59,4 @@ public class Level2Logic : MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -184,7 +184,4 @@ public class Level3Logic : MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

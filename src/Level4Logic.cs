@@ -40,7 +40,4 @@ public class Level4Logic : MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

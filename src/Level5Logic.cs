@@ -6,9 +6,6 @@ public class Level5Logic : MonoBehaviour
 {
     public GUIText thoughtText;
     public GameObject[] lights;
-    public Level5Logic()
-    {
-    }
     public virtual void Start()
     {
         this.thoughtText.text = String.Empty;
@@ -99,8 +96,5 @@ public class Level5Logic : MonoBehaviour
         if (String.Equals(triggerName, "TriggerLight1"))
         {
         }
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -133,7 +133,4 @@ public class PlayerRefCode : MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class TeaserLight : MonoBehaviour
 {
-    public TeaserLight()
-    {
-    }
-
     public void Update()
     {
         // Intensity fades by 1 per second, so the 0.5 set by Flashlight goes dark in 0.5 s.

@@ -23,7 +23,4 @@ public enum delays
 [Serializable]
 public class TerrainToolkitEnums : MonoBehaviour
 {
-    public TerrainToolkitEnums()
-    {
-    }
 }
