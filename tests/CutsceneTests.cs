@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: the teaser, the intro and the cutscenes.</summary>
+/// <summary>The teaser, the intro and the cutscenes.</summary>
 public class CutsceneTests : SceneTest
 {
     [Fact]

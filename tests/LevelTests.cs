@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 14: the levels' triggers and the help messages.</summary>
+/// <summary>The levels' triggers and the help messages.</summary>
 public class LevelTests : SceneTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 to 20: the camera, the player, the body swap, guards, their walk home and stealth.</summary>
+/// <summary>The camera, the player, the body swap, guards, their walk home and stealth.</summary>
 public class MovementTests : SceneTest
 {
     private PlayerWalk player;

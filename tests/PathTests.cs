@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21, point and click, and the rules of AI_path that it and the walk home rest on.</summary>
+/// <summary>Point and click, and the rules of AI_path that it and the walk home rest on.</summary>
 public class PathTests : SceneTest
 {
     /// <summary>Puts the mouse over a world point, as Camera.main sees it.</summary>
