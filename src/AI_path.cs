@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Finds a walkable route with A* over a square grid of cellSize laid from start, at start's height.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Walks a looping patrol route and, while homeWalk is set, a separate home route that hands back

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Point-and-click movement. It mirrors the 3D player onto a 2D sprite, asks AI_path for a route to
